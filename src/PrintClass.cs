@@ -370,6 +370,7 @@ namespace alteLio
                 Y += (height - picHeight) / 2;
 
                 g.DrawImage(pimage, new System.Drawing.Rectangle(X, Y, picWidth, picHeight));
+                resp.Close();
             }
             catch
             {

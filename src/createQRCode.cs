@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Net;
@@ -41,11 +42,13 @@ namespace alteLio
                     }
                 }
             }
-            if (set.showLogo)
+            Uri logoUri;
+            if (set.showLogo && Uri.TryCreate(strLogoUrl, UriKind.Absolute, out logoUri)
+                && (logoUri.Scheme == Uri.UriSchemeHttp || logoUri.Scheme == Uri.UriSchemeHttps))
             {
                 try
                 {
-                    using (WebResponse response = WebRequest.Create(strLogoUrl).GetResponse())
+                    using (WebResponse response = WebRequest.Create(logoUri).GetResponse())
                     {
                         int size = image.Width / 4;
                         g.DrawImage(Image.FromStream(response.GetResponseStream()), (image.Width - size) / 2, (image.Height - size) / 2, size, size);

@@ -52,6 +52,9 @@ namespace alteLio.Tests
             Assert.StartsWith("XML文档解析失败：", message);
             Assert.Empty(Print(c => c.PrintString("<print><stringBlock>"), out message));
             Assert.StartsWith("XML文档解析失败：", message);
+            // A colour that can't be read fails while the page prints; the error is returned.
+            Print(c => c.Print("<print>" + Table(200, Td("text", "a", 100, 40).Replace("color=''", "color='bad'")) + "</print>"), out message);
+            Assert.NotEqual("", message);
         }
 
         [Fact]

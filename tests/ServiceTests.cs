@@ -61,6 +61,9 @@ namespace alteLio.Tests
             Bitmap withoutLogo = (Bitmap)createQRCode.writeQRCode("alteLio", null);
             int size = withLogo.Width / 4, at = (withLogo.Width - size) / 2;
             Assert.False(Dark(withLogo, at, at, size, size));
+            // Like image cells, the logo is fetched over http only.
+            printUI.QRCodeSet.showLogo = true;
+            Assert.True(Dark((Bitmap)createQRCode.writeQRCode("alteLio", "file://" + Repo("stubs/upload/01/qr/logo/qrLogo.png")), at, at, size, size));
             Assert.True(Dark(withoutLogo, at, at, size, size));
         }
     }

@@ -41,7 +41,7 @@ namespace alteLio
                     printUI.QRCodeSet.ErrorCorrect = el.Attribute("ErrorCorrect").Value.Trim();
                     printUI.QRCodeSet.QRCodeScale =Convert.ToInt32(el.Attribute("QRCodeScale").Value.Trim());
                     printUI.QRCodeSet.QRCodeVersion = Convert.ToInt32(el.Attribute("QRCodeVersion").Value.Trim());
-                    string strShowLogo = el.Attribute("ShowLogo").Value??"true";
+                    string strShowLogo = el.Attribute("ShowLogo")?.Value??"true";
                     if (strShowLogo == "true")
                     {
                         printUI.QRCodeSet.showLogo = true;
@@ -76,7 +76,7 @@ namespace alteLio
                 tableModelObj.height = Convert.ToInt32(el.Attribute("height").Value.Trim());
 
 
-                strTemp = el.Attribute("landscape").Value ?? "true";
+                strTemp = el.Attribute("landscape")?.Value ?? "true";
                 if (strTemp == "true")
                 {
                     tableModelObj.landscape = true;

@@ -50,7 +50,7 @@ namespace alteLio
                 }
                 //自定义纸张大小
                 PaperSize printList = new PaperSize("printList", tableModeltList[iPrintTableIndex].width, tableModeltList[iPrintTableIndex].height);
-                e.PageSettings.PrinterSettings.DefaultPageSettings.PaperSize = printList;
+                e.PageSettings.PaperSize = printList;
 
                 this.PrintTr(e, tableModeltList[iPrintTableIndex].trModelList, iTableMarginLeft, iTableMarginTop);
             }
@@ -306,6 +306,7 @@ namespace alteLio
             }
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             g.DrawLine(wire, new System.Drawing.Point(x, y), new System.Drawing.Point(x1, y1));
+            wire.Dispose();
         }
 
         /// <summary>
@@ -335,42 +336,42 @@ namespace alteLio
                     return;
                 }
                 WebRequest req = WebRequest.Create(imgUri);
-                HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
-                Stream stream = resp.GetResponseStream();
-                Image pimage = Image.FromStream(stream);
+                using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
+                using (Stream stream = resp.GetResponseStream())
+                using (Image pimage = Image.FromStream(stream))
+                {
+                    Graphics g = e.Graphics;
+                    g.SmoothingMode = SmoothingMode.AntiAlias;
+                    if (strBgColor.Trim() != "")
+                    {
+                        g.FillRectangle(new SolidBrush(Color.FromArgb(System.Convert.ToInt32(strBgColor.Trim().Split(',')[0]), System.Convert.ToInt32(strBgColor.Trim().Split(',')[1]), System.Convert.ToInt32(strBgColor.Trim().Split(',')[2]))), X-marginH, Y-marginV, (width+2*marginH), (height + 2 * marginV));
+                    }
 
-                Graphics g = e.Graphics;
-                g.SmoothingMode = SmoothingMode.AntiAlias;
-                if (strBgColor.Trim() != "")
-                {
-                    g.FillRectangle(new SolidBrush(Color.FromArgb(System.Convert.ToInt32(strBgColor.Trim().Split(',')[0]), System.Convert.ToInt32(strBgColor.Trim().Split(',')[1]), System.Convert.ToInt32(strBgColor.Trim().Split(',')[2]))), X-marginH, Y-marginV, (width+2*marginH), (height + 2 * marginV));
-                }
+                    int picHeight = 0, picWidth = 0;
+                    //如果图片高大于设定高度，则取设定高度
+                    if (pimage.Height < height)
+                    {
+                        picHeight = pimage.Height;
+                    }
+                    else
+                    {
+                        picHeight = height;
+                    }
 
-                int picHeight = 0, picWidth = 0;
-                //如果图片高大于设定高度，则取设定高度
-                if (pimage.Height < height)
-                {
-                    picHeight = pimage.Height;
-                }
-                else
-                {
-                    picHeight = height;
-                }
+                    if (pimage.Width < width)
+                    {
+                        picWidth = pimage.Width;
+                    }
+                    else
+                    {
+                        picWidth = width;
+                    }
+                    //自动居中
+                    X += (width - picWidth) / 2;
+                    Y += (height - picHeight) / 2;
 
-                if (pimage.Width < width)
-                {
-                    picWidth = pimage.Width;
+                    g.DrawImage(pimage, new System.Drawing.Rectangle(X, Y, picWidth, picHeight));
                 }
-                else
-                {
-                    picWidth = width;
-                }
-                //自动居中
-                X += (width - picWidth) / 2;
-                Y += (height - picHeight) / 2;
-
-                g.DrawImage(pimage, new System.Drawing.Rectangle(X, Y, picWidth, picHeight));
-                resp.Close();
             }
             catch
             {
@@ -472,6 +473,7 @@ namespace alteLio
                 Y += (height - picHeight) / 2;
 
                 g.DrawImage(t_Image, new System.Drawing.Rectangle(X, Y, picWidth, picHeight));
+                t_Image.Dispose();
             }
             catch
             {

@@ -84,8 +84,9 @@ namespace alteLio
                     fontStyleEnum = FontStyle.Regular;
                     break;
             }
-            // The box starts at the size the whole text measures at this font size.
-            RectangleF specification = new RectangleF(x, y, (float)e.Graphics.MeasureString(strTile, new Font("宋体", fontSize)).Width, (float)e.Graphics.MeasureString(strTile, new Font("宋体", fontSize)).Height);
+            Font font = new Font("宋体", fontSize, fontStyleEnum);
+            // The box starts at the size the whole text measures in the font it is drawn with.
+            RectangleF specification = new RectangleF(x, y, (float)e.Graphics.MeasureString(strTile, font).Width, (float)e.Graphics.MeasureString(strTile, font).Height);
             // Text wider than 380 is narrowed to 380 and made taller by a factor chosen from its
             // width: for example, width 900 lies between 760 and 1140, so the box becomes 380 wide
             // and three measured heights tall; anything over 1140 gets four heights.
@@ -114,7 +115,9 @@ namespace alteLio
             Brush brush = new SolidBrush(Color.FromArgb(0, 0, 0));
 
             //将要打印的文字画到打印纸上 
-            g.DrawString(strTile, new Font("宋体", fontSize, fontStyleEnum), brush, specification, format);
+            g.DrawString(strTile, font, brush, specification, format);
+            font.Dispose();
+            brush.Dispose();
         }
     }
 }

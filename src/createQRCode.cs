@@ -49,9 +49,10 @@ namespace alteLio
                 try
                 {
                     using (WebResponse response = WebRequest.Create(logoUri).GetResponse())
+                    using (Image logo = Image.FromStream(response.GetResponseStream()))
                     {
                         int size = image.Width / 4;
-                        g.DrawImage(Image.FromStream(response.GetResponseStream()), (image.Width - size) / 2, (image.Height - size) / 2, size, size);
+                        g.DrawImage(logo, (image.Width - size) / 2, (image.Height - size) / 2, size, size);
                     }
                 }
                 catch

@@ -59,6 +59,8 @@ namespace alteLio
             printDocument.DefaultPageSettings.Margins.Bottom = firstTable.margin_bottom;
             PrintClass printClass = new PrintClass();
             int iPrintTrNum = 0, iPrintTableIndex = 0;
+            // 每页用其所在表格的纸张大小
+            printDocument.QueryPageSettings += (sender, e) => e.PageSettings.PaperSize = new PaperSize("printList", tableModeltList[iPrintTableIndex].width, tableModeltList[iPrintTableIndex].height);
             printDocument.PrintPage += (sender, e) => iPrintTrNum = printClass.PrintTable(e, tableModeltList, iPrintTrNum, ref iPrintTableIndex);
             return Run(printDocument);
         }

@@ -19,7 +19,7 @@ namespace alteLio.Tests
         {
             List<TableModel> tables = new List<TableModel>();
             string xml = "<print>" + Table(200, Td("text", "a", 100, 40, "isborder:true;style:DASH;bwidth:2") + Td("line", "", 50, 40), "")
-                + "<table margin-left='-1' margin-top='5' margin-bottom='7' width='300' height='400' landscape='true'><tr height='30'>" + Td("qrcode", "q", 80, 30) + "</tr></table></print>";
+                + "<table margin-left='-1' margin-top='5' margin-bottom='7' width='300' height='400'><tr height='30'>" + Td("qrcode", "q", 80, 30) + "</tr></table></print>";
 
             Assert.Equal("", GetData(xml, tables));
             Assert.Equal(2, tables.Count);
@@ -37,6 +37,7 @@ namespace alteLio.Tests
             Assert.False(cell.border_top.isBorder);
             Assert.Equal(-1, tables[1].margin_left);
             Assert.Equal(7, tables[1].margin_bottom);
+            // Without the landscape attribute a table prints landscape.
             Assert.True(tables[1].landscape);
             Assert.Equal("qrcode", tables[1].trModelList[0].tdModelList[0].dataType);
         }
@@ -51,7 +52,11 @@ namespace alteLio.Tests
             Assert.Equal(0, printUI.QRCodeSet.QRCodeVersion);
             Assert.True(printUI.QRCodeSet.showLogo);
 
+            // Without ShowLogo the logo shows and the other attributes are kept.
             GetData("<print><qrcodeset ErrorCorrect='L' QRCodeScale='6' QRCodeVersion='2'/>" + table + "</print>", new List<TableModel>());
+            Assert.Equal(new object[] { "L", 6, 2, true }, new object[] { printUI.QRCodeSet.ErrorCorrect, printUI.QRCodeSet.QRCodeScale, printUI.QRCodeSet.QRCodeVersion, printUI.QRCodeSet.showLogo });
+
+            GetData("<print><qrcodeset ErrorCorrect='L' QRCodeVersion='2' ShowLogo='true'/>" + table + "</print>", new List<TableModel>());
             Assert.Equal("M", printUI.QRCodeSet.ErrorCorrect);
             Assert.Equal(4, printUI.QRCodeSet.QRCodeScale);
             Assert.Equal(4, printUI.QRCodeSet.QRCodeVersion);

@@ -42,6 +42,12 @@ namespace alteLio.Tests
             Assert.True(Dark(pages[0], 10, 50, 100, 40));
             Assert.True(Dark(pages[1], 10, 10, 100, 40));
             Assert.False(Dark(pages[1], 10, 50, 100, 40));
+
+            // Each table prints on its own paper and breaks at its own height.
+            pages = Print(c => c.Print("<print>" + Table(100, Td("text", "one", 100, 40)) + Table(200, Td("text", "a", 100, 40), Td("text", "b", 100, 40), Td("text", "c", 100, 40)) + "</print>"), out message);
+            Assert.Equal(2, pages.Length);
+            Assert.Equal(new Size(300, 200), pages[1].Size);
+            Assert.True(Dark(pages[1], 10, 90, 100, 40));
         }
 
         [Fact]
@@ -68,6 +74,10 @@ namespace alteLio.Tests
             Assert.True(Dark(pages[0], 30, 110, 380, 30));
             Assert.False(Dark(pages[1], 30, 110, 380, 30));
             Assert.True(Dark(pages[1], 30, 70, 200, 30));
+
+            // Bold text is measured bold: too wide for 380, it wraps onto a second line that shows.
+            pages = Print(c => c.PrintString("<print><stringBlock><item style='font-weight:bold;font-size:12pt;top:20px;left:10px'>Deliver to Zhang San, No. 12 Example Road</item></stringBlock></print>"), out message);
+            Assert.True(Dark(pages[0], 10, 41, 370, 15));
         }
 
         [Fact]

@@ -51,9 +51,11 @@ namespace alteLio.Tests
         {
             string message;
             string image = Td("image", server.Url + "/upload/01/img/sample.png", 100, 40);
-            // Each image's response is closed, or the third waits for a free connection until it times out.
-            Bitmap[] pages = Print(c => c.Print("<print>" + Table(200, image + image + image) + "</print>"), out message);
+            string notImage = Td("image", server.Url + "/data/string.xml", 100, 40);
+            // Each image's response is closed, read or not, or the third waits for a free connection until it times out.
+            Bitmap[] pages = Print(c => c.Print("<print>" + Table(200, notImage + notImage + image, image + image + image) + "</print>"), out message);
             Assert.True(Dark(pages[0], 210, 10, 100, 40));
+            Assert.True(Dark(pages[0], 210, 50, 100, 40));
 
             printUI.QRCodeSet = new QRSetModel { ErrorCorrect = "H", QRCodeScale = 4, QRCodeVersion = 0, showLogo = true };
             Bitmap withLogo = (Bitmap)createQRCode.writeQRCode("alteLio", server.Url + "/upload/01/qr/logo/qrLogo.png");

@@ -107,19 +107,19 @@ namespace alteLio
         /// <param name="iPrintTableIndex">打印Table数</param>
         private void PrintTr(System.Drawing.Printing.PrintPageEventArgs e,  List<TrModel> list,int tableMarginLeft,int tableMarginTop)
         {
-            int iTrLeft =tableMarginTop;
+            int iTrTop =tableMarginTop;
             for (int i = this.PrintTrNum; i < list.Count; i++)
             {
                 if (list[i].tdModelList.Count > 0)
                 {
-                    this.PrintTd(e, list[i].tdModelList,tableMarginLeft, iTrLeft);
-                    iTrLeft += list[i].height;
+                    this.PrintTd(e, list[i].tdModelList,tableMarginLeft, iTrTop);
+                    iTrTop += list[i].height;
                     this.PrintTrNum++;
                     if (this.PrintTrNum < list.Count)
                     {
-                        if (iTrLeft + list[this.PrintTrNum].height > e.PageSettings.PaperSize.Height)
+                        if (iTrTop + list[this.PrintTrNum].height > e.PageSettings.PaperSize.Height)
                         {
-                            iTrLeft = tableMarginTop;
+                            iTrTop = tableMarginTop;
                             e.HasMorePages = true;
                             break;
                         }
@@ -156,11 +156,11 @@ namespace alteLio
         /// </summary>
         /// <param name="e"></param>
         /// <param name="list"></param>
-        private void PrintTd(System.Drawing.Printing.PrintPageEventArgs e, List<TdModel> list,int tableMarginLeft,int tableMarginTop)
+        private void PrintTd(System.Drawing.Printing.PrintPageEventArgs e, List<TdModel> list,int tableMarginLeft,int trTop)
         {
             //改列的左侧位置
             int iTdLeft = tableMarginLeft;
-            int iTdTop = tableMarginTop;
+            int iTdTop = trTop;
             foreach (TdModel tdModelObj in list)
             {
                 switch (tdModelObj.dataType.Trim().ToLower())
@@ -524,26 +524,26 @@ namespace alteLio
 
 
 
-            FontStyle strFStyle;
+            FontStyle fontStyleEnum;
             switch (fontStyle.ToLower())
             {
                 case "bold":
-                    strFStyle = FontStyle.Bold;
+                    fontStyleEnum = FontStyle.Bold;
                     break;
                 case "regular":
-                    strFStyle = FontStyle.Regular;
+                    fontStyleEnum = FontStyle.Regular;
                     break;
                 case "underline":
-                    strFStyle = FontStyle.Underline;
+                    fontStyleEnum = FontStyle.Underline;
                     break;
                 case "strikeout":
-                    strFStyle = FontStyle.Strikeout;
+                    fontStyleEnum = FontStyle.Strikeout;
                     break;
                 case "italic":
-                    strFStyle = FontStyle.Italic;
+                    fontStyleEnum = FontStyle.Italic;
                     break;
                 default:
-                    strFStyle = FontStyle.Regular;
+                    fontStyleEnum = FontStyle.Regular;
                     break;
             }
 
@@ -594,29 +594,29 @@ namespace alteLio
                 g.FillRectangle(new SolidBrush(Color.FromArgb(System.Convert.ToInt32(strBgColor.Trim().Split(',')[0]), System.Convert.ToInt32(strBgColor.Trim().Split(',')[1]), System.Convert.ToInt32(strBgColor.Trim().Split(',')[2]))), x-marginH, y-marginV, (width+2*marginH), (height + 2 * marginV));
             }
             // 颜色
-            Color clrWire;
+            Color clrText;
             if (strColor.Trim() == "")
             {
-                clrWire = Color.FromArgb(0, 0, 0);
+                clrText = Color.FromArgb(0, 0, 0);
             }
             else
             {
                 if (strColor.StartsWith("#"))
                 {
-                    clrWire = ColorTranslator.FromHtml(strColor);
+                    clrText = ColorTranslator.FromHtml(strColor);
                 }
                 else
                 {
-                    clrWire = Color.FromArgb(System.Convert.ToInt32(strColor.Trim().Split(',')[0]), System.Convert.ToInt32(strColor.Trim().Split(',')[1]), System.Convert.ToInt32(strColor.Trim().Split(',')[2]));
+                    clrText = Color.FromArgb(System.Convert.ToInt32(strColor.Trim().Split(',')[0]), System.Convert.ToInt32(strColor.Trim().Split(',')[1]), System.Convert.ToInt32(strColor.Trim().Split(',')[2]));
                 }
             }
             //画笔
-            Brush brush = new SolidBrush(clrWire);
+            Brush brush = new SolidBrush(clrText);
 
             g.DrawString(strTile,//print string 
                            new Font(strFontFamily,//font family
                            fontSize,//font size
-                           strFStyle),//font style
+                           fontStyleEnum),//font style
                            brush,//brush color 
                            rect,//rectangle          
                            StrFormat);//string format  

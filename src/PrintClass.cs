@@ -336,7 +336,7 @@ namespace alteLio
                     return;
                 }
                 WebRequest req = WebRequest.Create(imgUri);
-                using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
+                using (WebResponse resp = req.GetResponse())
                 using (Stream stream = resp.GetResponseStream())
                 using (Image pimage = Image.FromStream(stream))
                 {

@@ -71,26 +71,21 @@ namespace alteLio
                     // entry after a trailing semicolon matches no case, but a known key without a
                     // colon throws when its value is read.
                     string[] singleArr = style.Split(':');
-                    string tempStr = "";
                     switch (singleArr[0].Trim().ToUpper())
                     {
                         case "FONT-WEIGHT":
-                            tempStr = singleArr[1].Trim().ToLower();
-                            _model.fontStyle = tempStr;
+                            _model.fontStyle = singleArr[1].Trim().ToLower();
                             break;
                         case "FONT-SIZE":
                             // The pt and px units are stripped and the rest is read as an integer,
                             // so "12pt" gives 12, while "12.5px" throws.
-                            tempStr = singleArr[1].Trim().Replace("pt", "").Replace("px", "");
-                            _model.fontSize = Convert.ToInt32(tempStr);
+                            _model.fontSize = Convert.ToInt32(singleArr[1].Trim().Replace("pt", "").Replace("px", ""));
                             break;
                         case "TOP":
-                            tempStr = singleArr[1].Trim().Replace("pt", "").Replace("px", "");
-                            _model.top = Convert.ToInt32(tempStr);
+                            _model.top = Convert.ToInt32(singleArr[1].Trim().Replace("pt", "").Replace("px", ""));
                             break;
                         case "LEFT":
-                            tempStr = singleArr[1].Trim().Replace("pt", "").Replace("px", "");
-                            _model.left = Convert.ToInt32(tempStr);
+                            _model.left = Convert.ToInt32(singleArr[1].Trim().Replace("pt", "").Replace("px", ""));
                             break;
                     }
                 }

@@ -12,8 +12,8 @@ namespace alteLio
         {
             try
             {
-                TextReader filedoc = new StringReader(strXML);
-                XElement doc = XElement.Load(filedoc);
+                TextReader reader = new StringReader(strXML);
+                XElement doc = XElement.Load(reader);
 
                 GetQRSet(doc);
                 GetTable(doc, tableModeltList);

@@ -59,6 +59,7 @@ namespace alteLio
                 {
                 }
             }
+            g.Dispose();
             return image;
         }
     }

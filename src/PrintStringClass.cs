@@ -86,7 +86,7 @@ namespace alteLio
             }
             Font font = new Font("宋体", fontSize, fontStyleEnum);
             // The box starts at the size the whole text measures in the font it is drawn with.
-            RectangleF specification = new RectangleF(x, y, e.Graphics.MeasureString(strTile, font).Width, e.Graphics.MeasureString(strTile, font).Height);
+            RectangleF specification = new RectangleF(new PointF(x, y), e.Graphics.MeasureString(strTile, font));
             // Text wider than 380 is narrowed to 380 and made taller by a factor chosen from its
             // width: for example, width 900 lies between 760 and 1140, so the box becomes 380 wide
             // and three measured heights tall; anything over 1140 gets four heights.
